@@ -1,5 +1,6 @@
+using System.Linq;
 using System.Windows.Forms;
-using Interruption;
+using Pelronor.GUI.Controls;
 using Xunit;
 
 // Windows Forms under Mono is not safe to drive from several test threads at once.
@@ -37,6 +38,9 @@ namespace Interruption.Tests
                 Assert.True(Find<RadioButton>(form, "DisplayCheck").Checked);
                 Assert.Equal("Interrupt", button.Text);
                 Assert.Equal(main.INTERRUPT_DESCRIPTION, Find<Label>(form, "DescriptionLabel").Text);
+                var link = form.Controls.OfType<LinkLabelEx>().Single();
+                Assert.Equal("v1.0 © Pelronor Inc.", link.Text);
+                Assert.Equal(LinkBehavior.HoverUnderline, link.LinkBehavior);
 
                 button.PerformClick();
                 Assert.Equal(0x80000003u, LastFlags());
@@ -50,6 +54,49 @@ namespace Interruption.Tests
                 Assert.True(Find<GroupBox>(form, "OptionsBox").Enabled);
                 Assert.Equal(main.INTERRUPT_DESCRIPTION, Find<Label>(form, "DescriptionLabel").Text);
             }
+        }
+
+        [Fact]
+        public void MediaRecordingInterruptsInAwayMode()
+        {
+            using (var form = new main(new string[0]))
+            {
+                form.Show();
+                Find<RadioButton>(form, "MediaRecordCheck").Checked = true;
+                LastFlags();
+                Find<Button>(form, "InterruptButton").PerformClick();
+                Assert.Equal(0x80000041u, LastFlags());
+            }
+        }
+
+        [Fact]
+        public void SwitchesIgnorePrefixAndCaseButNotShortOrUnknownArguments()
+        {
+            LastFlags();
+            using (var form = new main(new[] { "/M", "--INTERRUPT" }))
+            {
+                Assert.True(Find<RadioButton>(form, "MediaRecordCheck").Checked);
+                Assert.Equal(0x80000041u, LastFlags());
+                Assert.Equal("Resume", Find<Button>(form, "InterruptButton").Text);
+            }
+            using (var form = new main(new[] { "-h" }))
+                Assert.Equal(FormWindowState.Minimized, form.WindowState);
+            using (var form = new main(new[] { "i", "--sleep" }))
+            {
+                Assert.Equal(0u, LastFlags());
+                Assert.True(Find<RadioButton>(form, "DisplayCheck").Checked);
+                Assert.Equal(FormWindowState.Normal, form.WindowState);
+            }
+        }
+
+        [Fact]
+        public void ClosingWhileInterruptingReleasesTheState()
+        {
+            var form = new main(new[] { "-i" });
+            form.Show();
+            LastFlags();
+            form.Close();
+            Assert.Equal(NativeMethods.ES_CONTINUOUS, LastFlags());
         }
     }
 }
