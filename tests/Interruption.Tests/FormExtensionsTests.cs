@@ -59,7 +59,12 @@ namespace Interruption.Tests
                 button.SetLocationFromRight(300, 10);
                 Assert.Equal(240, button.Left);
                 button.SetLocationFromRight(form, 10);
-                Assert.Equal(form.Width - 60, button.Left);
+                Assert.Equal(form.ClientSize.Width - 60, button.Left);
+
+                var table = new TableLayoutPanel();
+                form.Controls.Add(table);
+                table.RightAlign(10);
+                Assert.Equal(form.ClientSize.Width - 10, table.Left);
             }
         }
 

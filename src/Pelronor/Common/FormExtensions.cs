@@ -185,10 +185,9 @@ namespace Pelronor.Common
             // rightPadding from the edge. Each child adds Width plus both margins; e.g. two
             // children 50 wide with margins of 3 give 106, minus 3 leaves 103.
             int count = tableLayout.Controls.Count;
-            // With no children, Controls[0] throws.
             if (count > 1)
                 totalWidth -= tableLayout.Controls[count - 1].Margin.Right;
-            else
+            else if (count == 1)
                 totalWidth -= tableLayout.Controls[0].Margin.Right;
 
             tableLayout.Left = tableLayout.Parent.ClientSize.Width - rightPadding - totalWidth;
@@ -197,7 +196,7 @@ namespace Pelronor.Common
         public static void SetLocationFromRight(this Control control, Form parent, int right)
         {
             if (parent != null)
-                SetLocationFromRight(control, parent.Width, right);
+                SetLocationFromRight(control, parent.ClientSize.Width, right);
         }
 
         public static void SetLocationFromRight(this Control control, int parentWidth, int right)
