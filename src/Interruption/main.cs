@@ -35,7 +35,7 @@ namespace Interruption
             }
             set
             {
-                if (MediaRecordCheck != null & DisplayCheck != null)
+                if (MediaRecordCheck != null && DisplayCheck != null)
                 {
                     if (value)
                         MediaRecordCheck.Checked = true;
@@ -154,8 +154,7 @@ namespace Interruption
 
         private void InterruptButton_Click(object sender, EventArgs e)
         {
-            InterruptRunning = (!InterruptRunning);
-            return;
+            InterruptRunning = !InterruptRunning;
         }
 
         /// <summary>
@@ -164,7 +163,6 @@ namespace Interruption
         private void ProductLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             System.Diagnostics.Process.Start("http://www.product-site.example/");
-            return;
         }
         #endregion
 

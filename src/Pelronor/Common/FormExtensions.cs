@@ -143,9 +143,7 @@ namespace Pelronor.Common
 
         public static void AlignWith(this Control control, Control alignmentControl, AlignCenterCoords alignment = AlignCenterCoords.All)
         {
-            // A non-short-circuit OR, but both operands are plain null checks so evaluating both
-            // is harmless.
-            if (control == null | alignmentControl == null)
+            if (control == null || alignmentControl == null)
                 return;
 
             int x, y;
