@@ -45,8 +45,7 @@ namespace Pelronor.GUI.Controls
             try
             {
                 // IDC_HAND is a system cursor, so no module handle is passed.
-                IntPtr hand = LoadCursor(IntPtr.Zero, IDC_HAND);
-                Cursor newHand = new Cursor(hand);
+                Cursor newHand = new Cursor(LoadCursor(IntPtr.Zero, IDC_HAND));
 
                 if (Cursors.Hand == newHand)
                     return true;
