@@ -183,10 +183,8 @@ namespace Pelronor.Common
             // rightPadding from the edge. Each child adds Width plus both margins; e.g. two
             // children 50 wide with margins of 3 give 106, minus 3 leaves 103.
             int count = tableLayout.Controls.Count;
-            if (count > 1)
+            if (count > 0)
                 totalWidth -= tableLayout.Controls[count - 1].Margin.Right;
-            else if (count == 1)
-                totalWidth -= tableLayout.Controls[0].Margin.Right;
 
             tableLayout.Left = tableLayout.Parent.ClientSize.Width - rightPadding - totalWidth;
         }
